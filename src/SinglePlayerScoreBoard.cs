@@ -68,7 +68,13 @@ public class SinglePlayerScoreBoard : MonoBehaviour {
             return;
         }
 
-        playerNames[0].text = "Paella";
+        IScore[] playerScores = _leaderBoard.PlayerScores;
+        for (int i = 0; i < playerScores.Length && i < scores.Length; i++)
+        {
+            scorePositions[i].text = playerScores[i].rank.ToString();
+            playerNames[i].text = playerScores[i].userID;
+            scores[i].text = playerScores[i].value.ToString();
+        }
         StopCoroutine("SetupLeaderBoard");
     }
 }
