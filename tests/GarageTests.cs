@@ -110,6 +110,7 @@ public class GarageTests
 		Build("{\"name\":\"UnlocedkAll\",\"bought\":false}");
 		Save.IncrementMoney(300);
 		Save.GetCar("Car Big").topSpeed = 3;
+		Save.SetScore(GPGSIds.leaderboard_triple_cap, 4, true, false);
 		Save.SetScore(GPGSIds.leaderboard_triple_cap, 9, true, false);
 		Save.SetScore(GPGSIds.leaderboard_triple_cap, 4, true, false);
 		Save.SaveLocal(true);

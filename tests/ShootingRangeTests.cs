@@ -67,7 +67,7 @@ public class ShootingRangeTests
 	}
 
 	[Fact]
-	public void TargetsFallWhenTheCarIsNearAndRiseWhenItLeaves()
+	public void TargetsFallWhenTheCarIsNearAndRiseWhenItLeavesAndQuitStopsTheClock()
 	{
 		SinglePlayerManager spManager = Round(60);
 		spManager.vehicle.transform.position = new Vector3(0, 0, 20);
@@ -81,6 +81,12 @@ public class ShootingRangeTests
 		spManager.vehicle.transform.position = new Vector3(0, 0, -10);
 		GameScene.Run(0.2f);
 		Assert.All(Targets(), target => Assert.True(Standing(target)));
+
+		// Quitting stops the clock.
+		spManager.Quit();
+		string timer = Gui.timerText.text;
+		GameScene.Run(1);
+		Assert.Equal(timer, Gui.timerText.text);
 	}
 
 	[Theory]
