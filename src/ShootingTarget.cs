@@ -73,7 +73,10 @@ public class ShootingTarget : MonoBehaviour
 
     public void Reset()
     {
+        // A hit ended the proximity check: it starts again once the flag is set.
+        bool checkEnded = !_activated;
         _activated = true;
+        if (checkEnded) StartCoroutine(ProximityCheck());
         _hitBlast.SetActive(false);
         Rising = true;
         _oscillator = 0f;
@@ -85,9 +88,9 @@ public class ShootingTarget : MonoBehaviour
     {
 	    if (_movementRange > 0f)
 	    {
-            // Translate moves by a sine-scaled step each frame, so the target sways about its
-            // start within a range set by _movementRange and _movementSpeed.
-            _transformCache.Translate(Vector3.left * _movementRange * Mathf.Sin(_oscillator) * _movementSpeed);
+            // Translate moves by a sine-scaled step scaled by the frame time, so the target sways
+            // beside its start within a range set by _movementRange and _movementSpeed.
+            _transformCache.Translate(Vector3.left * _movementRange * Mathf.Sin(_oscillator) * _movementSpeed * Time.deltaTime);
             _oscillator += Time.deltaTime;
 	    }
 	    if (Rising)
@@ -116,6 +119,8 @@ public class ShootingTarget : MonoBehaviour
 
 	public void TargetHit( int targetValue, string message )
 	{
+	    // A target already hit scores nothing until it is reset.
+	    if (!_activated) return;
 	    _activated = false;
         _hitBlast.SetActive(true);
         Falling = true;
@@ -135,8 +140,8 @@ public class ShootingTarget : MonoBehaviour
 
 	public IEnumerator ProximityCheck()
 	{
-	    // The loop ends once a hit clears _activated; Reset sets the flag again but does not
-	    // restart this coroutine.
+	    // The loop ends once a hit clears _activated; Reset sets the flag again and restarts this
+	    // coroutine.
 	    while (_activated)
 	    {
 	        yield return new WaitForSeconds(0.1f);

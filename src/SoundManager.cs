@@ -154,7 +154,7 @@ public class SoundManager : MonoBehaviour
     public static void PlayMusicLoop(string clipName)
     {
         // Prevent spamming the play button 
-        if (MusicSource.clip == soundClip[clipName])
+        if (MusicSource.clip == soundClip[clipName] && MusicSource.isPlaying)
             return;
         MusicSource.loop = true;
         MusicSource.clip = soundClip[clipName];

@@ -67,9 +67,19 @@ public class ShootingRangeTests
 	}
 
 	[Fact]
-	public void TargetsFallWhenTheCarIsNearAndRiseWhenItLeavesAndQuitStopsTheClock()
+	public void TargetsScoreOnceFallWhenTheCarIsNearRiseWhenItLeavesAndQuitStopsTheClock()
 	{
 		SinglePlayerManager spManager = Round(60);
+		// At 120 frames a second a second shot reaches the falling target: it scores once.
+		Engine.Press(KeyCode.Z);
+		Engine.Step(1f / 120);
+		Engine.Press(KeyCode.Z);
+		Engine.Step(1f / 120);
+		GameScene.Run(0.2f);
+		Assert.Equal("Score: 10", Gui.currentScore.text);
+
+		// After a reset the target hit before falls too.
+		spManager.Reset();
 		spManager.vehicle.transform.position = new Vector3(0, 0, 20);
 		GameScene.Run(0.2f);
 		Assert.All(Targets(), target => Assert.False(Standing(target)));

@@ -68,8 +68,12 @@ public class SoundTests
 		SoundManager.PlayNextTrack("LevelMusic");
 		Assert.False(Music.isPlaying);
 
+		// Stopped music plays again with the same clip; playing, it is not restarted.
 		SoundManager.PlayMusicLoop("Music2");
-		Assert.False(Music.isPlaying);
+		Assert.True(Music.isPlaying && Music.loop);
+		Music.loop = false;
+		SoundManager.PlayMusicLoop("Music2");
+		Assert.False(Music.loop);
 		SoundManager.PlayMusicLoop("Music1");
 		Assert.True(Music.isPlaying && Music.loop);
 		SoundManager.StopMusicLoop();
