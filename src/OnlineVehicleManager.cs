@@ -99,7 +99,7 @@ public class OnlineVehicleManager : MonoBehaviour {
 		// three pass.
 		if ( UpgradeErrorCheck(cleanedVehicleName, upgradeType) &&
 			currentLevel < maxUpgradeLevel &&
-			(decimal)GetUpgradeCost(cleanedVehicleName, upgradeType) <= CurrencyManager.Instance.CheckBalance())
+			GetUpgradeCost(cleanedVehicleName, upgradeType) <= CurrencyManager.Instance.CheckBalance())
 		{
 
 			

@@ -85,7 +85,7 @@ public class ShootingRangeMode : MonoBehaviour, ISinglePlayerGameMode
 	{
 		// Coins are half the score with integer division, e.g. 25 points pays 12.
 		SaveGameHandler.instance.IncrementMoney( _score / 2 );
-		SaveGameHandler.instance.SetScore( GPGSIds.leaderboard_vehicle_mastery, (int)_score, true, false );
+		SaveGameHandler.instance.SetScore( GPGSIds.leaderboard_vehicle_mastery, _score, true, false );
 		SaveGameHandler.instance.SaveLocal( true );
 
 		string finaltext = "YOU GOT " + _score.ToString() + " POINTS.\nWANT TO TRY AGAIN?";
