@@ -16,7 +16,7 @@ public class SlowMoTrigger : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
     {
-	    stuntTimer = 2.0f;
+	    stuntTimer = stuntTimerMax;
 	}
 	
 	// Update is called once per frame
@@ -34,7 +34,7 @@ public class SlowMoTrigger : MonoBehaviour {
             else
 	        {
                 stuntActive = false;
-                stuntTimer = 2.0f;
+                stuntTimer = stuntTimerMax;
                 Time.timeScale = 1.0f;
                 camScript = mainCam.GetComponent<CameraScript>();
                 camScript.enabled = true;
